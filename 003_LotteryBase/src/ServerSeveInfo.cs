@@ -1,0 +1,6 @@
+namespace LotteryBase
+{
+    public class ServerSeveInfo
+    {
+    }
+}

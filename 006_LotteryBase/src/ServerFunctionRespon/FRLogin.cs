@@ -1,0 +1,28 @@
+using System;
+using LotteryBase.ServerFunctionCall;
+
+namespace LotteryBase.ServerFunctionRespon
+{
+    class FRLogin:AFunRespon
+    {
+        public string UserName { get; }
+        public DateTime Duetime { get; }
+        public int Level { get; }
+        public int Point { get; }
+        public string Token { get; }
+
+        int ServerTimestamp { get; }
+
+        public FRLogin(ServerRespon serRes)
+            : base(serRes)
+        {
+            ServerTimestamp = GetInt32("time");
+            ServerFunction.ProofreadTime.SetServerTime(this.ServerTimestamp);
+            this.UserName = this["user"] + "";
+            Duetime = DateTime.Parse(this["duetime"] + "");
+            Level = GetInt32("level");
+            Point= GetInt32("point");
+            Token = this["token"] + "";
+        }
+    }
+}

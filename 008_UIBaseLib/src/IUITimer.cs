@@ -1,0 +1,12 @@
+namespace UIBaseLib
+{
+    using System;
+
+    public interface IUITimer
+    {
+        void SetTimer(Action Clockfun, int days, int perion);
+        void Close();
+    }
+
+
+}
