@@ -22,6 +22,7 @@ namespace LotteryFrame
 		public abstract void MsgBoxAndReLogin( string title, string msg );
 		public abstract void MsgBoxAndUpApp( string title, string msg, string upUrl, string downTitle, string downMsg, string downFileName );
 		public abstract bool OnlyMsgBox( string title, string msg );
+		public abstract void MsgBoxMini( string msg );
 
 		public abstract void Exit();
 	}
