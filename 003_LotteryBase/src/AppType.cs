@@ -33,6 +33,31 @@ namespace LotteryBase
         sollalio2=7,
 
         [Description("彩神全彩")]
-        pelbenorquancai = 8
+        pelbenorquancai = 8,
+
+        [Description("数据分析")]
+        DataAnalysis = 9,
+
+        [Description("数据分析_福建快三")]
+        DataAnalysisFJK3 = 10,
+
+        [Description("彩票综合类")]
+        LotteryMix = 11,
+
+        [Description("昨日遗漏 今日重复")]
+        SRYLJRCF = 12,
+
+        [Description("合二彩推荐")]
+        J2MSK3 = 13,
+
+        PLCQ = 14,
+
+        PelnoDex = 15,
+
+        TelviTra = 16,
+
+        ZalnoLia = 17,
+
+        FlatBrush = 18
     }
 }

@@ -20,6 +20,14 @@ namespace LotteryBase
         /// <summary>
         /// 11选5
         /// </summary>
-        S11X5
+        S11X5,
+        /// <summary>
+        /// SC28
+        /// </summary>
+        SC28,
+        /// <summary>
+        /// PcEgg
+        /// </summary>
+        PcEgg
     }
 }

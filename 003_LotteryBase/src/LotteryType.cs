@@ -71,7 +71,69 @@ namespace LotteryBase
         DFK3=20,
 
         [Description("大发时时彩")]
-        DFSSC=21
+        DFSSC=21,
+
+        [Description("北京快乐8")]
+        BJKL8 = 22,
+
+        [Description("大乐透")]
+        DLT = 23,
+
+        [Description("福彩3D")]
+        FC3D = 24,
+
+        [Description("江西时时彩")]
+        JXSSC = 25,
+
+        [Description("排列三")]
+        PL3 = 26,
+
+        [Description("排列五")]
+        PL5 = 27,
+
+        jsk3_100 = 28,
+
+        jsk3_1000 = 29,
+
+        jsk3_1100 = 30,
+
+        jsk3_1400 = 31,
+
+        jsk3_1700 = 32,
+
+        jsk3_18000 = 33,
+
+        jsk3_19000 = 34,
+
+        jsk3_2200 = 35,
+
+        speed5 = 36,
+
+        speed10 = 37,
+
+        mlaft = 38,
+
+        esf = 39,
+
+        klsf = 40,
+
+        tx3d = 41,
+
+        xygfc = 42,
+
+        xyssc = 43,
+
+        fc3d = 44,
+
+        nhssc = 45,
+
+        mlsc28 = 46,
+
+        xglhc = 47,
+
+        wfssc = 48,
+
+        ssc_1100 = 49
 
     }
 }

@@ -25,8 +25,14 @@ namespace LotteryBase.Achieve
             switch (lottery)
             {
                 #region JSK3
+                case LotteryType.JSK3:
+                    彩种归属 = LotteryClass.K3;
+                    phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 82, 1);
+                    drawTimeInfo = new DrawTimeInfo(10
+                        , DateTime.Parse("2017-11-02 08:40:00"), DateTime.Parse("2017-11-02 22:10:00"));
+                    break;
                 case LotteryType.jsk3_100:
-                    彩种归属 = LotteryClass.JSK3;
+                    彩种归属 = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 120, 1);
                     drawTimeInfo = new DrawTimeInfo((drawTime) =>
                     {
@@ -38,25 +44,25 @@ namespace LotteryBase.Achieve
                     , DateTime.Parse("2017-10-08 01:55:00"));
                     break;
                 case LotteryType.jsk3_1000:
-                    彩种归属 = LotteryClass.JSK3;
+                    彩种归属 = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(7);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 11:12:00"), DateTime.Parse("2017-11-02 22:42:00"));
                     break;
                 case LotteryType.jsk3_1700:
-                    彩种归属 = LotteryClass.JSK3;
+                    彩种归属 = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 72, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 09:42:00"), DateTime.Parse("2017-11-02 21:32:00"));
                     break;
                 case LotteryType.jsk3_18000:
-                    彩种归属 = LotteryClass.JSK3;
+                    彩种归属 = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 96, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 10:10:00"), DateTime.Parse("2017-11-03 02:00:00"));
                     break;
                 case LotteryType.jsk3_19000:
-                    彩种归属 = LotteryClass.JSK3;
+                    彩种归属 = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 84, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 09:10:00"), DateTime.Parse("2017-11-02 23:00:00"));
@@ -64,7 +70,7 @@ namespace LotteryBase.Achieve
                 case LotteryType.jsk3_1100:
                 case LotteryType.jsk3_1400:
                 case LotteryType.jsk3_2200:
-                    彩种归属 = LotteryClass.JSK3;
+                    彩种归属 = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(4, PhaseFormat.RemoveDate, 1440, 0);
                     drawTimeInfo = new DrawTimeInfo(1
                         , DateTime.Parse("2018-03-27 0:00:00"), DateTime.Parse("2018-03-27 23:59:00"));
@@ -73,20 +79,20 @@ namespace LotteryBase.Achieve
 
                 #region Speed
                 case LotteryType.speed5:
-                    彩种归属 = LotteryClass.Speed;
+                    彩种归属 = LotteryClass.PK10;
                     phaseCalcInfo = new PhaseCalcInfo(6);
                     drawTimeInfo = new DrawTimeInfo(5
                         , DateTime.Parse("2017-09-25 09:07:00"), DateTime.Parse("2017-09-25 23:57:00"));
                     break;
                 case LotteryType.mlaft:
-                    彩种归属 = LotteryClass.Speed;
+                    彩种归属 = LotteryClass.PK10;
                     url_lv1_pre = "mlaft";
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 180, 1);
                     drawTimeInfo = new DrawTimeInfo(5
                         , DateTime.Parse("2017-09-25 13:09:00"), DateTime.Parse("2017-09-26 04:04:00"));
                     break;
                 case LotteryType.speed10:
-                    彩种归属 = LotteryClass.Speed;
+                    彩种归属 = LotteryClass.PK10;
                     url_lv1_pre = "speed10";
                     phaseCalcInfo = new PhaseCalcInfo(8);
                     drawTimeInfo = new DrawTimeInfo(1

@@ -31,13 +31,13 @@ namespace LotteryBase.Achieve
             this.PhaseCalcInfo = phaseCalcInfo;
             switch (phaseCalcInfo.PhaseCalcType)
             {
-                case PhaseCalcType.PceggNormal:
+                case PhaseCalcType.Norm:
                     PhaseAdd = new PhaseAdd_Norm(
                          this.PhaseCalcInfo.PhaseCount
                         , this.PhaseCalcInfo.MaxPhase
                         , phaseCalcInfo.StartPhase);
                     break;
-                case PhaseCalcType.PceggInfinite:
+                case PhaseCalcType.Infinite:
                     PhaseAdd = new PhaseAdd_Infinite(
                         this.PhaseCalcInfo.PhaseCount);
                     break;

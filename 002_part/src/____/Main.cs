@@ -18,7 +18,7 @@ namespace 超神平刷
 	{
 		public static void Load (Activity activ, int appid,string planName, string planShowName) {
 
-			pelbenor.UILoad.Load (activ, appid, LotteryType.JisuSmall, "江苏快三",  1.61, planName, planShowName);
+			pelbenor.UILoad.Load (activ, appid, LotteryType.JSK3, "江苏快三",  1.61, planName, planShowName);
 
             return;
         }
