@@ -176,7 +176,7 @@ namespace Android.App
 
         public Android.Net.Uri GetUriForDownloadedFile(long id)
         {
-            lock (files) return files.TryGetValue(id, out string path) ? Android.Net.Uri.Parse(new System.Uri(path).AbsoluteUri) : null;
+            lock (files) return files.TryGetValue(id, out string path) ? Android.Net.Uri.Parse("file://" + path) : null;
         }
 
         public class Request : Java.Lang.Object

@@ -79,16 +79,16 @@ namespace Android.StandIn
         /// <summary>Runs one command on the UI thread; answers null, or what was wrong with it.</summary>
         public string Send(string command)
         {
-            string answer = "设备已停止";
+            string answer = null;
             var done = new ManualResetEvent(false);
             Post(() =>
             {
                 try { answer = Execute(command.Trim()); }
                 catch (Exception e) when (e is InvalidOperationException || e is InvalidCastException) { answer = e.Message; }
-                finally { done.Set(); }
+                finally { Render(); done.Set(); }
             });
             WaitHandle.WaitAny(new WaitHandle[] { done, Done });
-            return answer;
+            return Ended && !done.WaitOne(100) ? "设备已停止" : answer;
         }
 
         /// <summary>Waits until the screen shows the text; answers the screen.</summary>
@@ -189,7 +189,7 @@ namespace Android.StandIn
         internal void Start(Intent intent)
         {
             if (intent.Component != null) Post(() => Launch(intent.Component));
-            else ShowToast("系统打开 " + intent.Data + " " + intent.MimeType, 3500);
+            else ShowToast(("系统打开 " + intent.Data + " " + intent.MimeType).Trim(), 3500);
         }
 
         void Launch(Type type)
@@ -294,7 +294,7 @@ namespace Android.StandIn
             foreach (AlertDialog d in dialogs) sb.Append("[对话框] " + d.Title + "\n" + d.Message + "\n[按钮] " + d.Button + "\n");
             foreach (string t in toasts) sb.Append("[提示] " + t + "\n");
             Screen = sb.ToString().Replace("\r\n", "\n");
-            if (output == null || Screen == printed) return;
+            if (output == null || Ended || Screen == printed) return;
             if (Regex.Replace(Screen, "[0-9]", "#") == Regex.Replace(printed, "[0-9]", "#") && (DateTime.Now - printedAt).TotalSeconds < 10) return;
             printed = Screen;
             printedAt = DateTime.Now;
