@@ -6,6 +6,8 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 
+using UIBaseLib;
+
 namespace pelbenor
 {
     class HomePage_plan : Fragment
@@ -23,6 +25,32 @@ namespace pelbenor
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+        }
+
+        public override void OnStart()
+        {
+            base.OnStart();
+            if(!init)
+            {
+                plan = Activity.FindViewById<TextView>(Resource.Id.TVPlan);
+                sv = Activity.FindViewById<ScrollView>(Resource.Id.SVPlan);
+                LLPlan = Activity.FindViewById<LinearLayout>(Resource.Id.LLPlan);
+
+                webAdvert = Activity.FindViewById<Android.Webkit.WebView>(Resource.Id.PlanWebAdvert);
+                webAdvert.LoadUrl(UIKernel.Info.AdvertUrl1);
+                AdvertRemainTime = Activity.FindViewById<TextView>(Resource.Id.PlanTVAdvertRemainTime);
+                Activity.FindViewById<Button>(Resource.Id.PlanBtnAdvertClose).Click += CloseAdvertClick;
+
+                List<string> formulas = new List<string>();
+                for (int i = 1; i <= 10; i++) formulas.Add(i.ToString());
+                SetSpinner(Activity.FindViewById<Spinner>(Resource.Id.spinner_formula), formulas, ((UIEvent_FlatBrush)UIKernel.UIEvent).ChangeFormula);
+
+                List<string> phases = new List<string>();
+                for (int i = 1; i <= 5; i++) phases.Add(i.ToString());
+                SetSpinner(Activity.FindViewById<Spinner>(Resource.Id.spinner_phase), phases, UIKernel.UIEvent.ChangePhase);
+
+                init = true;
+            }
         }
 
         public void ShowAdvert(int AdvertTime)
