@@ -115,7 +115,7 @@ namespace Android.StandIn
                 case "tab": Shown(stack.Last().Content).OfType<TabHost>().First().Select(line.Substring(3).Trim()); break;
                 case "link": ((TextView)Find(p)).Link(p.Length > 2 ? p[2] : null); break;
                 case "press": if (dialogs.Count == 0) return "没有对话框"; Press(dialogs.Last()); break;
-                case "back": for (int i = p.Length > 1 ? int.Parse(p[1]) : 1; i > 0 && !Ended; i--) Back(); break;
+                case "back": int.TryParse(p.Length > 1 ? p[1] : "1", out int n); for (; n > 0 && !Ended; n--) Back(); break;
                 case "quit": while (stack.Count > 0) Destroy(stack.Last()); break;
                 default: return Help;
             }
