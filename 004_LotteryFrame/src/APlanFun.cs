@@ -48,8 +48,8 @@ namespace LotteryFrame
 			if( LastDraw != null )
 				foreach( var item in data )
 				{
-					if( !lastPhase ) if( LastDraw.Ident == item.Ident ) lastPhase = true;
-						else { plan.AddDraw( item ); upCount++; }
+					if( lastPhase ) { plan.AddDraw( item ); upCount++; _lastDraw = item; }
+					else if( LastDraw.Ident == item.Ident ) lastPhase = true;
 				}
 			if( !lastPhase )
 			{
