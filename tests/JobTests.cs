@@ -174,6 +174,71 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void ForgedDrawFollowsTheNewestDraw()
+    {
+        var feature = LotteryFeatureFactory.GetObject(AppInfoFactory.GetLotteryInfo(LotteryType.JSK3, 1));
+        var init = new InitFun(ServerFixture.Url, 1, feature, new ExternalOverrides(new AndroidUILib.WebViews(), new Msgs(), new MemConfig()));
+        Assert.True(init.WaitInit(6));
+        Assert.True(init.RegUser(user, "pw1", "pw1", "10001"));
+        var login = init.Login(user, "pw1", false);
+        try
+        {
+            server.AddCard("c" + user, "pin00001", 1);
+            Assert.True(login.User.Pay("c" + user, "pin00001"));
+            login.RepairException();
+            Assert.True(Until(() => login.Draw.NewDraw != null));
+            var newest = login.Draw.NewDraw.Draw;
+            NewDraw forged = null;
+            login.Draw.DrawEvent += d => forged = d;
+            login.Draw.AddForgeDraw();
+            Assert.Equal(feature.CalcPhase(newest.PhaseSeve, 1), forged.Draw.PhasePlan);
+            Assert.Same(forged.Draw, login.Draw.Draws.Last());
+            Assert.Same(forged, login.Draw.NewDraw);
+        }
+        finally { init.CancelLogin(); }
+    }
+
+    [Fact]
+    public void PayingAgainAfterExpiryKeepsThePlanOnTheSameDraws()
+    {
+        // the stand-in's clock 3 minutes after its 12:00 draw, far from the next
+        long noon = (long)(DateTime.Today.AddHours(12).AddMinutes(3) - DateTime.Now).TotalSeconds;
+        server.SetSetting("clockshift", noon.ToString());
+        var feature = LotteryFeatureFactory.GetObject(AppInfoFactory.GetLotteryInfo(LotteryType.JSK3, 1));
+        var config = new MemConfig();
+        var init = new InitFun(ServerFixture.Url, 1, feature, new ExternalOverrides(new AndroidUILib.WebViews(), new Msgs(), config));
+        Assert.True(init.WaitInit(6));
+        Assert.True(init.RegUser(user, "pw1", "pw1", "10001"));
+        var login = init.Login(user, "pw1", false);
+        try
+        {
+            var app = new AppInfo(ServerFixture.Url, 1, "彩神平刷", AppType.FlatBrush, "彩神平刷一码", 1.61, "江苏快三");
+            var plan = new Plan_FlatBrush(login, new PlanInfo_FlatBrush(new PlanInfo(app, feature, "平刷一码", "一码", 1, false, 50), 80), config);
+            string text = "";
+            int reloads = 0;
+            bool due = false;
+            plan.PlanChangeEvent += t => text = t;
+            login.Draw.ReDrawsEvent += d => reloads++;
+            login.User.UserDueEvent += () => due = true;
+            server.AddCard("c" + user, "pin00001", 1);
+            Assert.True(login.User.Pay("c" + user, "pin00001"));
+            login.RepairException();
+            Assert.True(Until(() => reloads == 1 && text.Contains("等开")));
+            string before = text;
+
+            server.SetSetting("clockshift", (noon + 2 * 86400).ToString());
+            login.User.LoginReinstate();
+            Assert.True(Until(() => due));
+            server.SetSetting("clockshift", noon.ToString());
+            server.AddCard("d" + user, "pin00001", 5);
+            Assert.True(login.User.Pay("d" + user, "pin00001"));
+            Assert.True(Until(() => reloads == 2));
+            Assert.Equal(before, text);
+        }
+        finally { init.CancelLogin(); }
+    }
+
+    [Fact]
     public void AllroundPlanShowsTheSelectedPlans()
     {
         var shown = new Shown();
