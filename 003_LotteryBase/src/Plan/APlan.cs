@@ -30,6 +30,7 @@ namespace LotteryBase.Plan
 
         public void SetPhaseCount(int count)
         {
+            if (count < 1) throw new Exception("计划期数不能小于1");
             phaseCount = count;
         }
 
