@@ -15,7 +15,7 @@ public class ServerCallTests
 
     static readonly ILotteryFeature K3 = LotteryFeatureFactory.GetObject(AppInfoFactory.GetLotteryInfo(LotteryType.JSK3, 11));
 
-    static ServerInitFun Init() => new ServerInitFun(ServerFixture.Url, 11, K3, new TestWebVisit());
+    static ServerInitFun Init() => new ServerInitFun(ServerFixture.Url, 11, K3, new AndroidUILib.WebViews());
 
     static UserFun NewUser(ServerInitFun init)
     {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using ServerStandIn;
 using Xunit;
 
@@ -43,29 +42,3 @@ public class ServerFixture : IDisposable
 
 [CollectionDefinition("server")]
 public class ServerCollection : ICollectionFixture<ServerFixture> { }
-
-/// <summary>Test-only AWebVisit (the app's is AndroidUILib.WebViews): HttpWebRequest, keeping the first reply's Set-Cookie.</summary>
-public class TestWebVisit : LotteryBase.AWebVisit
-{
-    public override string Get(string URL, string type) =>
-        Read((HttpWebResponse)WebRequest.Create(URL).GetResponse(), type);
-
-    public override string Post(string URL, byte[] Postdata, string type, ref string CookieStr)
-    {
-        var request = (HttpWebRequest)WebRequest.Create(URL);
-        request.Method = "post";
-        request.ContentType = "application/x-www-form-urlencoded";
-        if (!string.IsNullOrEmpty(CookieStr)) request.Headers[HttpRequestHeader.Cookie] = CookieStr;
-        using (var stream = request.GetRequestStream()) stream.Write(Postdata, 0, Postdata.Length);
-        var response = (HttpWebResponse)request.GetResponse();
-        if (string.IsNullOrEmpty(CookieStr)) CookieStr = response.Headers["Set-Cookie"].Split(';')[0];
-        return Read(response, type);
-    }
-
-    static string Read(HttpWebResponse response, string type)
-    {
-        using (response)
-        using (var reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(type)))
-            return reader.ReadToEnd();
-    }
-}
