@@ -12,14 +12,14 @@ namespace AndroidUILib
     {
         public override void Write(string fileName, string key, string value)
         {
-            ISharedPreferencesEditor id = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.WorldWriteable).Edit();
+            ISharedPreferencesEditor id = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.Private).Edit();
             id.PutString(key, value);
             id.Commit();
         }
 
         public override string Read(string fileName, string key, string defValue)
         {
-            ISharedPreferences id = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.WorldReadable);
+            ISharedPreferences id = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.Private);
             return id.GetString(key, defValue);
         }
     }

@@ -17,8 +17,11 @@ namespace Android.Content
 
         public void StartActivity(Intent intent) => Device.Start(intent);
         public Java.Lang.Object GetSystemService(string name) => name == DownloadService ? Device.Downloads : null;
-        public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) =>
-            new SharedPreferences(Path.Combine(Device.DataDir, "shared_prefs", Uri.EscapeDataString(name)));
+        public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => mode != FileCreationMode.Private
+            ? throw new Java.Lang.SecurityException("MODE_WORLD_READABLE/WRITEABLE no longer supported") // as Android 7 and later
+            : new SharedPreferences(Path.Combine(Device.DataDir, "shared_prefs", Uri.EscapeDataString(name)));
+
+        public void UnregisterReceiver(BroadcastReceiver receiver) => Device.Unregister(receiver);
 
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
@@ -58,7 +61,7 @@ namespace Android.Content
     }
 
     [Flags]
-    public enum ActivityFlags { None = 0, NewTask = 0x10000000 }
+    public enum ActivityFlags { None = 0, GrantReadUriPermission = 1, NewTask = 0x10000000 }
 
     public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2 }
 
@@ -209,6 +212,11 @@ namespace Java.Lang
     }
 
     public interface ICharSequence { }
+
+    public class SecurityException : Exception
+    {
+        public SecurityException(string message) : base(message) { }
+    }
 
     public static class JavaSystem
     {

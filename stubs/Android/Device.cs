@@ -236,6 +236,8 @@ namespace Android.StandIn
 
         internal void Register(BroadcastReceiver r, IntentFilter f, Context c) => RunOnUi(() => receivers.Add(Tuple.Create(r, f, c)));
 
+        internal void Unregister(BroadcastReceiver r) => RunOnUi(() => receivers.RemoveAll(t => t.Item1 == r));
+
         internal void Broadcast(Intent intent) => Post(() =>
         {
             foreach (var r in receivers.Where(r => r.Item2.Action == intent.Action).ToList()) r.Item1.OnReceive(r.Item3, intent);
