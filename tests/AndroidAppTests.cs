@@ -159,6 +159,21 @@ public class AndroidAppTests : IDisposable
     }
 
     [Fact]
+    public void FailedUpdateDownloadSaysSoAndOpensNothing()
+    {
+        server.SetSetting("version", "1.70");
+        Start().WaitFor("[对话框] 发现新版本");
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        try
+        {
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+            Do("press");
+            Assert.DoesNotContain("系统打开", device.WaitFor("[提示] 下载失败"));
+        }
+        finally { WebRequest.DefaultWebProxy = proxy; }
+    }
+
+    [Fact]
     public void BackTwiceLeavesTheApp()
     {
         Start().WaitFor("[btnLogin]");

@@ -150,12 +150,14 @@ namespace AndroidUILib
             String action = intent.Action;
             if (action.Equals(DownloadManager.ActionDownloadComplete))
             {
-                Toast.MakeText(context, "下载完成", ToastLength.Long).Show();
-
+                context.UnregisterReceiver(this);
                 var downManager = (DownloadManager)context.GetSystemService(Context.DownloadService);
                 var fileUri = downManager.GetUriForDownloadedFile(downloadId);
+                Toast.MakeText(context, fileUri == null ? "下载失败" : "下载完成", ToastLength.Long).Show();
+                if (fileUri == null) return;
+
                 Intent install = new Intent(Intent.ActionView);
-                install.AddFlags(ActivityFlags.NewTask);
+                install.AddFlags(ActivityFlags.NewTask | ActivityFlags.GrantReadUriPermission);
                 install.SetDataAndType(fileUri, "application/vnd.android.package-archive");
                 context.StartActivity(install);
             }
