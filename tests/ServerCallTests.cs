@@ -1,6 +1,9 @@
 using System;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using LotteryBase;
 using LotteryBase.Achieve;
@@ -52,6 +55,33 @@ public class ServerCallTests
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
         try { Assert.Throws<ExceptionNetwork>(() => Init()); }
         finally { WebRequest.DefaultWebProxy = proxy; }
+    }
+
+    [Fact]
+    public void PostReadsACompressedReplyThatSetsNoCookie()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        var listener = new HttpListener();
+        listener.Prefixes.Add(url);
+        listener.Start();
+        listener.BeginGetContext(r =>
+        {
+            var response = listener.EndGetContext(r).Response;
+            response.AddHeader("Content-Encoding", "gzip");
+            using (var gzip = new GZipStream(response.OutputStream, CompressionMode.Compress)) gzip.Write(Encoding.UTF8.GetBytes("{\"errcode\":0}"), 0, 13);
+        }, null);
+        var proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = null;
+        try
+        {
+            string cookie = "";
+            Assert.Equal("{\"errcode\":0}", new AndroidUILib.WebViews().Post(url, "a=1", "utf-8", ref cookie));
+            Assert.Equal("", cookie);
+        }
+        finally { WebRequest.DefaultWebProxy = proxy; listener.Close(); }
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 
 using Android.App;
 using Android.Content;
@@ -35,6 +36,7 @@ namespace AndroidUILib
             var request = (HttpWebRequest)WebRequest.Create(URL);
             request.Headers[HttpRequestHeader.AcceptLanguage] = "zh-cn,zh;q=0.8,en-us;q=0.5,en;q=0.3";
             request.Headers[HttpRequestHeader.AcceptEncoding] = "gzip, deflate";
+            request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             request.Headers[HttpRequestHeader.CacheControl] = "no-cache";
             request.Method = "post";
             request.Accept = "text/html, application/xhtml+xml, */*";
@@ -47,12 +49,13 @@ namespace AndroidUILib
 
             var ostream = request.EndGetRequestStream(request.BeginGetRequestStream(null, null));
             ostream.Write(Postdata, 0, Postdata.Length);
+            ostream.Close();
 
             var response = (HttpWebResponse)request.EndGetResponse(request.BeginGetResponse(null, null));
 
             if (String.IsNullOrEmpty(CookieStr))
             {
-                CookieStr = response.Headers["Set-Cookie"].ToString();
+                CookieStr = response.Headers["Set-Cookie"] ?? "";
                 CookieStr = GetCookie(CookieStr);
             }
 
@@ -65,7 +68,7 @@ namespace AndroidUILib
         static string GetCookie(string CookieStr)
         {
             var str = "";
-            var arrfei = CookieStr.Split(',');
+            var arrfei = Regex.Split(CookieStr, ",(?=[^;,]*=)");
             if (arrfei.Length > 0)
             {
                 foreach (var item in arrfei)
