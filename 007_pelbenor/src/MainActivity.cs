@@ -63,7 +63,7 @@ namespace pelbenor
         
         void Change(object obj)
         {
-            FragmentManager.BeginTransaction().Replace(Resource.Id.container, new LoginFragment()).Commit();
+            RunOnUiThread(() => FragmentManager.BeginTransaction().Replace(Resource.Id.container, new LoginFragment()).Commit());
         }
 
         protected override void OnDestroy()
