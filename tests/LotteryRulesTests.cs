@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using LotteryBase;
 using LotteryBase.Achieve;
@@ -224,5 +225,19 @@ public class LotteryRulesTests
         Assert.True(signal.WaitOne(5000));
         Assert.False(manage.AddNewDraw(new NewDraw(d3, next)));
         Assert.Equal(new[] { "reset1", "back1", "new003" }, got);
+    }
+
+    [Fact]
+    public void DrawManageTakesNewDrawsWhileOthersAreAdded()
+    {
+        var manage = new DrawManage();
+        var k3 = Feature(LotteryType.JSK3);
+        Func<int, Draw> draw = i => new Draw("20261218", "20261218001", "2026-12-18 08:40:00", "1,2,3", i, k3);
+        var next = new DrawBase("20261218", "002", "2026-12-18 08:50:00");
+        manage.ResetDraws(Enumerable.Range(0, 2000).Select(draw).ToList());
+        var adder = new Thread(() => { for (int i = 2000; i < 4000; i++) manage.AddDraws(new List<Draw> { draw(i) }); });
+        adder.Start();
+        for (int i = 4000; i < 6000; i++) Assert.True(manage.AddNewDraw(new NewDraw(draw(i), next)));
+        adder.Join();
     }
 }

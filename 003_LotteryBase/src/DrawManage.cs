@@ -38,11 +38,11 @@ namespace LotteryBase
 
         public bool AddNewDraw(NewDraw draw)
         {
-            if (NestDrawIdent != "" && NestDrawIdent == draw.Draw.Ident) return false;
-            NestDrawIdent = draw.Draw.Ident;
-            if (DrawLogContain(draw.Draw)) return false;
             lock (store)
             {
+                if (NestDrawIdent != "" && NestDrawIdent == draw.Draw.Ident) return false;
+                NestDrawIdent = draw.Draw.Ident;
+                if (DrawLogContain(draw.Draw)) return false;
                 store.Add(draw.Draw);
                 if (AddNewDrawsEvent != null) ThreadEvent(AddNewDrawsEvent.GetInvocationList(), draw);
             }
