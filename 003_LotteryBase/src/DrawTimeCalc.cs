@@ -38,7 +38,7 @@ namespace LotteryBase
             if (newDateFlag)
             {
                 //17点以前是当天 17点以后是第二天
-                if (drawTime.Hour > 17)
+                if (drawTime.Hour >= 17)
                     if (!morethanDay) drawTime = drawTime.AddDays(1);
                 newDate = new DateTime(drawTime.Year, drawTime.Month, drawTime.Day,
                      startTime.Hour, startTime.Minute, startTime.Second).ToString("yyyy-MM-dd HH:mm:ss");

@@ -30,8 +30,8 @@ namespace LotteryBase
         //检测位置能否写入
         public LocationState GetLocationState(TableLocation loca)
         {
-            if (!_nullLoca.Contains(loca)) return LocationState.NotEmpty;
-            else if (loca > MaxLoca) return LocationState.OutRange;
+            if (loca.Column > MaxLoca.Column || loca.Row > MaxLoca.Row) return LocationState.OutRange;
+            else if (!_nullLoca.Contains(loca)) return LocationState.NotEmpty;
             else return LocationState.Usable;
         }
 
@@ -62,6 +62,7 @@ namespace LotteryBase
 
         public bool NullLocaMatch(Table<T> obj)
         {
+            if (!MaxLoca.Equals(obj.MaxLoca) || obj._nullLoca.Count != _nullLoca.Count) return false;
             foreach (TableLocation item in obj._nullLoca)
             {
                 if (!this._nullLoca.Contains(item)) return false;
