@@ -111,9 +111,10 @@ public class LotteryRulesTests
     [InlineData(LotteryType.jsk3_100, "2026-12-18 01:00:00", "2026-12-18 01:05:00")]   // interval by hour
     [InlineData(LotteryType.jsk3_18000, "2026-12-18 23:50:00", "2026-12-19 00:00:00")] // schedule crossing midnight
     [InlineData(LotteryType.jsk3_18000, "2026-12-19 02:00:00", "2026-12-19 10:10:00")] // its last draw, after midnight
+    [InlineData(LotteryType.xyssc, "2026-12-18 21:39:00", "2026-12-18 21:49:00")]     // 87 phases from 08:29 run to 22:49
     public void DrawTimeCalcGivesTheNextDrawTime(LotteryType type, string now, string next)
     {
-        Assert.Equal(next, Feature(type).LotteryInfo.DrawTimeCalc.CalcTime(DateTime.Parse(now)));
+        Assert.Equal(next, AppInfoFactory.GetLotteryInfo(type, 7).DrawTimeCalc.CalcTime(DateTime.Parse(now)));
     }
 
     [Fact]

@@ -129,7 +129,7 @@ namespace LotteryBase.Achieve
                     彩种归属 = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 87, 1);
                     drawTimeInfo = new DrawTimeInfo(10
-                        , DateTime.Parse("2017-06-05 08:29:00"), DateTime.Parse("2017-06-05 21:34:00"));
+                        , DateTime.Parse("2017-06-05 08:29:00"), DateTime.Parse("2017-06-05 22:49:00"));
                     break;
                 case LotteryType.fc3d:
                     彩种归属 = LotteryClass.SC28;

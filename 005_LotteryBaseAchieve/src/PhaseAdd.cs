@@ -91,9 +91,9 @@ namespace LotteryBase.Achieve
         public override int AddPhase(int nowPhaseInt, int addCount)
         {
             nowPhaseInt += addCount;
-            if (nowPhaseInt > MaxPhase)
+            while (nowPhaseInt > MaxPhase)
                 nowPhaseInt -= startPhaseDeviant;
-            else if (nowPhaseInt < startPhase)
+            while (nowPhaseInt < startPhase)
                 nowPhaseInt += startPhaseDeviant;
             return nowPhaseInt;
         }
