@@ -20,19 +20,19 @@ namespace LotteryBase.Achieve
             LotteryInfo lotteryInfo;
             PhaseCalcInfo phaseCalcInfo;
             DrawTimeInfo drawTimeInfo;
-            LotteryClass 彩种归属;
-            string url_lv1_pre = lottery.ToString().ToLower();
+            LotteryClass lotteryClass;
+            string logogram = lottery.ToString().ToLower();
             switch (lottery)
             {
                 #region JSK3
                 case LotteryType.JSK3:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 82, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 08:40:00"), DateTime.Parse("2017-11-02 22:10:00"));
                     break;
                 case LotteryType.jsk3_100:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 120, 1);
                     drawTimeInfo = new DrawTimeInfo((drawTime) =>
                     {
@@ -44,25 +44,25 @@ namespace LotteryBase.Achieve
                     , DateTime.Parse("2017-10-08 01:55:00"));
                     break;
                 case LotteryType.jsk3_1000:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(7);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 11:12:00"), DateTime.Parse("2017-11-02 22:42:00"));
                     break;
                 case LotteryType.jsk3_1700:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 72, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 09:42:00"), DateTime.Parse("2017-11-02 21:32:00"));
                     break;
                 case LotteryType.jsk3_18000:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 96, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 10:10:00"), DateTime.Parse("2017-11-03 02:00:00"));
                     break;
                 case LotteryType.jsk3_19000:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 84, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-11-02 09:10:00"), DateTime.Parse("2017-11-02 23:00:00"));
@@ -70,7 +70,7 @@ namespace LotteryBase.Achieve
                 case LotteryType.jsk3_1100:
                 case LotteryType.jsk3_1400:
                 case LotteryType.jsk3_2200:
-                    彩种归属 = LotteryClass.K3;
+                    lotteryClass = LotteryClass.K3;
                     phaseCalcInfo = new PhaseCalcInfo(4, PhaseFormat.RemoveDate, 1440, 0);
                     drawTimeInfo = new DrawTimeInfo(1
                         , DateTime.Parse("2018-03-27 0:00:00"), DateTime.Parse("2018-03-27 23:59:00"));
@@ -79,21 +79,21 @@ namespace LotteryBase.Achieve
 
                 #region Speed
                 case LotteryType.speed5:
-                    彩种归属 = LotteryClass.PK10;
+                    lotteryClass = LotteryClass.PK10;
                     phaseCalcInfo = new PhaseCalcInfo(6);
                     drawTimeInfo = new DrawTimeInfo(5
                         , DateTime.Parse("2017-09-25 09:07:00"), DateTime.Parse("2017-09-25 23:57:00"));
                     break;
                 case LotteryType.mlaft:
-                    彩种归属 = LotteryClass.PK10;
-                    url_lv1_pre = "mlaft";
+                    lotteryClass = LotteryClass.PK10;
+                    logogram = "mlaft";
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 180, 1);
                     drawTimeInfo = new DrawTimeInfo(5
                         , DateTime.Parse("2017-09-25 13:09:00"), DateTime.Parse("2017-09-26 04:04:00"));
                     break;
                 case LotteryType.speed10:
-                    彩种归属 = LotteryClass.PK10;
-                    url_lv1_pre = "speed10";
+                    lotteryClass = LotteryClass.PK10;
+                    logogram = "speed10";
                     phaseCalcInfo = new PhaseCalcInfo(8);
                     drawTimeInfo = new DrawTimeInfo(1
                         , DateTime.Parse("2018-03-27 0:00:00"), DateTime.Parse("2018-03-27 23:59:00"));
@@ -102,49 +102,49 @@ namespace LotteryBase.Achieve
 
                 #region SC28
                 case LotteryType.esf:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 82, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-09-22 08:39:00"), DateTime.Parse("2017-09-22 22:09:00"));
                     break;
                 case LotteryType.klsf:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 80, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-05-25 08:50:00"), DateTime.Parse("2017-05-25 22:00:00"));
                     break;
                 case LotteryType.tx3d:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 82, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2018-03-26 08:58:00"), DateTime.Parse("2018-03-26 22:28:00"));
                     break;
                 case LotteryType.xygfc:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(6);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2018-03-14 09:10:00"), DateTime.Parse("2018-03-14 23:50:00"));
                     break;
                 case LotteryType.xyssc:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 87, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-06-05 08:29:00"), DateTime.Parse("2017-06-05 22:49:00"));
                     break;
                 case LotteryType.fc3d:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 81, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-06-05 08:39:00"), DateTime.Parse("2017-06-05 21:59:00"));
                     break;
                 case LotteryType.nhssc:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 84, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-06-05 08:45:00"), DateTime.Parse("2017-06-05 22:35:00"));
                     break;
                 case LotteryType.mlsc28:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(3, PhaseFormat.RemoveDate, 78, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2018-03-13 09:38:00"), DateTime.Parse("2018-03-13 22:28:00"));
@@ -153,13 +153,13 @@ namespace LotteryBase.Achieve
 
                 #region PCEgg
                 case LotteryType.xglhc:
-                    彩种归属 = LotteryClass.PcEgg;
+                    lotteryClass = LotteryClass.PcEgg;
                     phaseCalcInfo = new PhaseCalcInfo(2, PhaseFormat.RemoveDate, 84, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-03-27 09:10:00"), DateTime.Parse("2017-03-27 23:00:00"));
                     break;
                 case LotteryType.wfssc:
-                    彩种归属 = LotteryClass.PcEgg;
+                    lotteryClass = LotteryClass.PcEgg;
                     phaseCalcInfo = new PhaseCalcInfo(2, PhaseFormat.RemoveDate, 87, 1);
                     drawTimeInfo = new DrawTimeInfo(10
                         , DateTime.Parse("2017-04-10 08:35:00"), DateTime.Parse("2017-04-10 22:55:00"));
@@ -168,7 +168,7 @@ namespace LotteryBase.Achieve
 
                 #region SSC
                 case LotteryType.ssc_1100:
-                    彩种归属 = LotteryClass.SC28;
+                    lotteryClass = LotteryClass.SC28;
                     phaseCalcInfo = new PhaseCalcInfo(4, PhaseFormat.RemoveDate, 1440, 0);
                     drawTimeInfo = new DrawTimeInfo(1
                         , DateTime.Parse("2018-03-27 0:00:00"), DateTime.Parse("2018-03-27 23:59:00"));
@@ -182,9 +182,9 @@ namespace LotteryBase.Achieve
             lotteryInfo = new LotteryInfo(phaseCalcInfo
                 , drawTimeInfo
                 , PhaseCalc
-                , 彩种归属
+                , lotteryClass
                 , softId
-                , url_lv1_pre
+                , logogram
                 , lottery
                 );
             //

@@ -17,11 +17,11 @@ namespace LotteryBase.Achieve
         /// </summary>
         /// <param name="phase"></param>
         /// <returns></returns>
-        private delegate string ConvertDeledate(string phase);
+        private delegate string ConvertDelegate(string phase);
         /// <summary>
         /// 输出格式对应的转换函数
         /// </summary>
-        private ConvertDeledate ConverFun;
+        private ConvertDelegate ConvertFun;
         /// <summary>
         /// 输出格式
         /// </summary>
@@ -34,17 +34,17 @@ namespace LotteryBase.Achieve
         /// <summary>
         /// 按输入格式创建期号转换对象
         /// </summary>
-        /// <param name="phaseFormatuInput"></param>
-        public static APhaseConvert GetObject(PhaseFormat phaseFormatuInput, PhaseFormat phaseFormatOutput, int phaseCount)
+        /// <param name="phaseFormatInput"></param>
+        public static APhaseConvert GetObject(PhaseFormat phaseFormatInput, PhaseFormat phaseFormatOutput, int phaseCount)
         {
             APhaseConvert phaseConvert;
-            switch (phaseFormatuInput)
+            switch (phaseFormatInput)
             {
                 case PhaseFormat.Default: phaseConvert = new PhaseConvert_Default(phaseFormatOutput, phaseCount); break;
                 case PhaseFormat.RemoveDate: phaseConvert = new PhaseConvert_RemoveDate(phaseFormatOutput, phaseCount); break;
                 case PhaseFormat.DateHead: phaseConvert = new PhaseConvert_DateHead(phaseFormatOutput, phaseCount); break;
                 case PhaseFormat.RemoveHead: phaseConvert = new PhaseConvert_RemoveHead(phaseFormatOutput, phaseCount); break;
-                default: throw new Exception("未处理的PhaseFormat输入格式 ：" + phaseFormatuInput);
+                default: throw new Exception("未处理的PhaseFormat输入格式 ：" + phaseFormatInput);
             }
             return phaseConvert;
         }
@@ -59,10 +59,10 @@ namespace LotteryBase.Achieve
                 _PhaseFormatOutput = value;
                 switch (_PhaseFormatOutput)
                 {
-                    case PhaseFormat.Default: ConverFun = ToDefault; break;
-                    case PhaseFormat.RemoveDate: ConverFun = ToRemoveDate; break;
-                    case PhaseFormat.DateHead: ConverFun = ToDateHead; break;
-                    case PhaseFormat.RemoveHead: ConverFun = ToRemoveHead; break;
+                    case PhaseFormat.Default: ConvertFun = ToDefault; break;
+                    case PhaseFormat.RemoveDate: ConvertFun = ToRemoveDate; break;
+                    case PhaseFormat.DateHead: ConvertFun = ToDateHead; break;
+                    case PhaseFormat.RemoveHead: ConvertFun = ToRemoveHead; break;
                     default: throw new Exception("未处理的PhaseFormat:" + _PhaseFormatOutput);
                 }
             }
@@ -78,7 +78,7 @@ namespace LotteryBase.Achieve
         public string Convert(string phase)
         {
             FormatCheck(phase);
-            return ConverFun(phase);
+            return ConvertFun(phase);
         }
         #region 格式变换
 
@@ -116,19 +116,19 @@ namespace LotteryBase.Achieve
         /// <summary>
         /// 计划期号格式
         /// </summary>
-        private APhaseConvert ConvertToInput;
+        private APhaseConvert ConvertToOutput;
         /// <summary>
         /// 来源期号格式
         /// </summary>
-        private APhaseConvert ConvertToOutput;
+        private APhaseConvert ConvertToInput;
 
         #region 构造函数
         public PhaseConvert(PhaseFormat phaseFormatInput, PhaseFormat phaseFormatOutput, int phaseCount)
         {
             this.phaseFormatInput = phaseFormatInput;
             this.phaseFormatOutput = phaseFormatOutput;
-            ConvertToInput = APhaseConvert.GetObject(phaseFormatInput, phaseFormatOutput, phaseCount);
-            ConvertToOutput = APhaseConvert.GetObject(phaseFormatOutput, phaseFormatInput, phaseCount);
+            ConvertToOutput = APhaseConvert.GetObject(phaseFormatInput, phaseFormatOutput, phaseCount);
+            ConvertToInput = APhaseConvert.GetObject(phaseFormatOutput, phaseFormatInput, phaseCount);
         }
         #endregion
 
@@ -140,11 +140,11 @@ namespace LotteryBase.Achieve
         /// <returns></returns>
         public string ToOutput(string phase)
         {
-            return ConvertToInput.Convert(phase);
+            return ConvertToOutput.Convert(phase);
         }
         public int ToOutput_Int(string phase)
         {
-            return int.Parse(ConvertToInput.Convert(phase));
+            return int.Parse(ConvertToOutput.Convert(phase));
         }
 
         /// <summary>
@@ -154,12 +154,12 @@ namespace LotteryBase.Achieve
         /// <returns></returns>
         public string ToInput(string phase)
         {
-            return ConvertToOutput.Convert(phase);
+            return ConvertToInput.Convert(phase);
         }
 
         public int ToInput_Int(string phase)
         {
-            return int.Parse(ConvertToOutput.Convert(phase));
+            return int.Parse(ConvertToInput.Convert(phase));
         }
     }
     #endregion

@@ -8,7 +8,6 @@ namespace LotteryBase.Achieve {
     internal class PhaseConvert_Default : APhaseConvert {
         public PhaseConvert_Default(PhaseFormat phaseFormatOutput, int phaseCount) : base(phaseFormatOutput, phaseCount) { }
 
-        #region Algorithm
         /// <summary>
         /// Any string, even an empty one, passes here.
         /// </summary>
@@ -31,6 +30,5 @@ namespace LotteryBase.Achieve {
         protected override string ToRemoveHead(string phase) {
             throw new Exception("无法转换期号格式");
         }
-        #endregion
     }
 }

@@ -6,11 +6,9 @@ namespace LotteryBase.Achieve {
     internal class PhaseConvert_RemoveDate : PhaseConvert_Default {
         public PhaseConvert_RemoveDate(PhaseFormat phaseFormatOutput, int phaseCount) : base(phaseFormatOutput, phaseCount) { }
 
-        #region Algorithm
         protected override string ToRemoveDate(string phase) {
             // With "240105" and phaseCount 3, this keeps "105".
             return phase.Substring(phase.Length - phaseCount);
         }
-        #endregion
     }
 }

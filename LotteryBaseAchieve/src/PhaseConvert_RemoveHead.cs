@@ -10,7 +10,6 @@ namespace LotteryBase.Achieve {
     internal class PhaseConvert_RemoveHead : APhaseConvert {
         public PhaseConvert_RemoveHead(PhaseFormat phaseFormatOutput, int phaseCount) : base(phaseFormatOutput, phaseCount) { }
 
-        #region Algorithm
         protected override void FormatCheck(string phase) {
             // With phaseCount 3, only 9-character phases pass.
             if (phase.Length != 6 + phaseCount)
@@ -24,6 +23,5 @@ namespace LotteryBase.Achieve {
         protected override string ToRemoveHead(string phase) {
             return phase.Substring(phase.Count() - phaseCount, phaseCount);
         }
-        #endregion
     }
 }
