@@ -18,13 +18,13 @@ namespace LotteryBase
 
         //开奖时间
         public DateTime DrawTime { get; set; }
-        public DrawBase(string date, string PahseSeve, string drawTime)
+        public DrawBase(string date, string phaseSeve, string drawTime)
         {
             DateSt = date;
             if (date.IndexOf("-") == -1)
                 date = date.Remove(4) + "-" + date.Substring(4, 2) + "-" + date.Substring(6, 2);
             Date = DateTime.Parse(date);
-            PhaseSeve = PahseSeve;
+            PhaseSeve = phaseSeve;
             DrawTimeSt = drawTime;
             DrawTime = DateTime.Parse(drawTime);
         }

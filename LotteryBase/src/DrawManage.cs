@@ -10,11 +10,11 @@ namespace LotteryBase
         public event Action<List<Draw>> AddDrawsBackEvent;
         public event Action<NewDraw> AddNewDrawsEvent;
 
-        public NewDraw NestDraw { get; }
+        public NewDraw NewestDraw { get; }
 
         private List<Draw> store = new List<Draw>();
 
-        private string NestDrawIdent = "";
+        private string newestDrawIdent = "";
 
         public void ResetDraws(List<Draw> datas)
         {
@@ -40,8 +40,8 @@ namespace LotteryBase
         {
             lock (store)
             {
-                if (NestDrawIdent != "" && NestDrawIdent == draw.Draw.Ident) return false;
-                NestDrawIdent = draw.Draw.Ident;
+                if (newestDrawIdent != "" && newestDrawIdent == draw.Draw.Ident) return false;
+                newestDrawIdent = draw.Draw.Ident;
                 if (DrawLogContain(draw.Draw)) return false;
                 store.Add(draw.Draw);
                 if (AddNewDrawsEvent != null) ThreadEvent(AddNewDrawsEvent.GetInvocationList(), draw);

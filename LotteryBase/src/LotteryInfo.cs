@@ -37,7 +37,7 @@ namespace LotteryBase
         /// <returns></returns>
         public DrawBase CalcNextDraw(Draw nowDraw)
         {
-            var time = System.DateTime.Parse(nowDraw.DrawTimeSt); ;
+            var time = System.DateTime.Parse(nowDraw.DrawTimeSt);
             //计算下期开奖时间
             string drawTime = DrawTimeCalc.CalcTime(time);
             //计算出概要日期

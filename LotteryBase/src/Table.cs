@@ -110,10 +110,10 @@ namespace LotteryBase
         public int Column;
 
         public int Row;
-        public TableLocation(int maxColumn, int MaxRow)
+        public TableLocation(int column, int row)
         {
-            Column = maxColumn;
-            Row = MaxRow;
+            Column = column;
+            Row = row;
         }
         public static bool operator <(TableLocation a, TableLocation b)
         {

@@ -51,14 +51,12 @@ namespace LotteryBase.ServerFunction
 
         private FRNewDraw GetNewDrawBase()
         {
-            string t = userFun.Token;
             tmpRes = SerCall.CallFun("newestdraw", userFun.Token);
             return new FRNewDraw(tmpRes, LotteryFeature);
         }
 
         private FRDraw SelectDrawBase(int count)
         {
-            string t = userFun.Token;
             tmpRes = SerCall.CallFun_NoEncry("select_draw", userFun.Token, count.ToString());
             return new FRDraw(tmpRes, LotteryFeature);
         }

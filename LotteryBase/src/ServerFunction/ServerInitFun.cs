@@ -44,7 +44,7 @@ namespace LotteryBase.ServerFunction
             if (QQ == "") throw new Exception("注册失败！:QQ不能为空");
             if (password != passConfirm) throw new Exception("注册失败！:密码与确认密码不相同");
 
-            var res = UserSerCall.CallFun("reg", userName, password, QQ);
+            UserSerCall.CallFun("reg", userName, password, QQ);
 
         }
 

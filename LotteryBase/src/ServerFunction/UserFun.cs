@@ -108,9 +108,9 @@ namespace LotteryBase.ServerFunction
         /// <param name="password"></param>
         private void Login(string userName, string password)
         {
-            if (IsNullOrWhiteSpace(userName))
+            if (IsNullOrEmpty(userName))
                 throw new Exception("登录账号不能为空");
-            if (IsNullOrWhiteSpace(password))
+            if (IsNullOrEmpty(password))
                 throw new Exception("登录密码不能为空");
             tmpRes = SerCall.CallFun("login", userName, password);
             var R = new FRLogin(tmpRes);
@@ -124,7 +124,7 @@ namespace LotteryBase.ServerFunction
         /// </summary>
         /// <param name="st"></param>
         /// <returns></returns>
-        private static bool IsNullOrWhiteSpace(string st)
+        private static bool IsNullOrEmpty(string st)
         {
             // Only null and the empty string count as empty here. A value such as a single space
             // passes and is sent to the server.
