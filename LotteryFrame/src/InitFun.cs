@@ -86,7 +86,7 @@ namespace LotteryFrame
 			return Login( user, pass, true );
 		}
 
-		public LoginFun Login( string userName, string password, bool sevePass )
+		public LoginFun Login( string userName, string password, bool savePass )
 		{
 			if( IsLogin ) return LoginFun;
 			if( !IsInit )
@@ -98,7 +98,7 @@ namespace LotteryFrame
 				{
 					var userData = initFun.Login( userName, password );
 					ExternalOverrides.Config.Write( "user", "user", userName );
-					if( sevePass ) ExternalOverrides.Config.Write( "user", "pass", ProtectPassword( password ) );
+					if( savePass ) ExternalOverrides.Config.Write( "user", "pass", ProtectPassword( password ) );
 					else ExternalOverrides.Config.Write( "user", "pass", "" );
 					_loginFun = new LoginFun( userData, ExternalOverrides.MsgInform, LotteryFeature );
 				}

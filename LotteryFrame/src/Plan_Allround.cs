@@ -80,20 +80,20 @@ namespace LotteryFrame
 	#region 一字平行通用计划
 	public class Plan_FlatBrush : APlanFun
 	{
-		LotteryBase.Plan.Plan_FlatBrush plan_forgeEx;
+		LotteryBase.Plan.Plan_FlatBrush flatBrushPlan;
 		readonly string planName;
 
 		public Plan_FlatBrush( LoginFun loginFun, PlanInfo_FlatBrush planInfo, AConfig config ) : this( loginFun, new LotteryBase.Plan.Plan_FlatBrush( planInfo, config ) ) { }
 
 		private Plan_FlatBrush( LoginFun loginFun, LotteryBase.Plan.Plan_FlatBrush plan ) : base( loginFun, plan )
 		{
-			plan_forgeEx = plan;
+			flatBrushPlan = plan;
 			planName = plan.planInfo.CalcShowName;
 		}
 
 		public void ChangeFormula( int formulaNum )
 		{
-			plan_forgeEx.ChangeFormula( formulaNum );
+			flatBrushPlan.ChangeFormula( formulaNum );
 			UpPlan();
 		}
 

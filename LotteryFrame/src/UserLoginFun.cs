@@ -66,7 +66,6 @@ namespace LotteryFrame
 		public void LoginReinstate()
 		{ user.LoginReinstate(); }
 
-		DateTime hearTime = DateTime.Now;
 		private void HeartbeatClock( DateTime NowTime )
 		{
 			if( triggerDue )
@@ -79,9 +78,9 @@ namespace LotteryFrame
 		}
 		private static string ToTime( TimeSpan time )
 		{
-			int i = time.Seconds;
+			int i;
 			if( time.Ticks < 0 ) return "已到期";
-			else if( time.TotalSeconds < 60 ) return "1" + "分钟";
+			else if( time.TotalSeconds < 60 ) return "1分钟";
 			else if( ( i = time.Days ) > 0 ) return i + "天" + time.Hours + "小时";
 			else if( ( i = time.Hours ) > 0 ) return i + "小时" + time.Minutes + "分钟"; else return (int)time.TotalMinutes + "分钟";
 		}

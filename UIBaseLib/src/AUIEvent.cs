@@ -37,7 +37,7 @@ namespace UIBaseLib
         {
         }
 
-        private bool ChackUpApp()
+        private bool CheckUpApp()
         {
             if (initFun.InitData?.Version > appInfo.Version)
             {
@@ -50,7 +50,7 @@ namespace UIBaseLib
 
         public bool AutoLogin()
         {
-            if (ChackUpApp())
+            if (CheckUpApp())
                 return false;
             loginFun = initFun.RapidLogin();
             if (loginFun == null) return false;
@@ -58,9 +58,9 @@ namespace UIBaseLib
         }
 
         public string ConfigUser { get { return initFun.ConfigUser; } }
-        public bool Login(string user, string pass, bool isSevePass)
+        public bool Login(string user, string pass, bool isSavePass)
         {
-            loginFun = initFun.Login(user, pass, isSevePass);
+            loginFun = initFun.Login(user, pass, isSavePass);
             if (loginFun == null) return false;
             return true;
         }
@@ -83,8 +83,7 @@ namespace UIBaseLib
             info.AdvertUrl1 = initFun.InitData.Advert1;
             info.AdvertUrl2 = initFun.InitData.Advert2;
             info.AdvertUrl3 = initFun.InitData.Advert3;
-            var kv = initFun.InitData.PayInfo;
-            info.payUrl = kv;
+            info.payUrl = initFun.InitData.PayInfo;
             UIKernel.SetInfo(info);
 
 

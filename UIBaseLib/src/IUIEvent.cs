@@ -19,9 +19,9 @@ namespace UIBaseLib
         /// </summary>
         /// <param name="user">账号</param>
         /// <param name="pass">密码</param>
-        /// <param name="isSevePass">是否保存密码</param>
+        /// <param name="isSavePass">是否保存密码</param>
         /// <returns></returns>
-        bool Login(string user, string pass, bool isSevePass);
+        bool Login(string user, string pass, bool isSavePass);
 
         bool Reg(string user, string pass, string passConfirm, string qq);
 

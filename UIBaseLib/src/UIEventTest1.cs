@@ -28,7 +28,7 @@ namespace UIBaseLib
 
         public string ConfigUser => "a123";
 
-        public bool Login(string user, string pass, bool isSevePass)
+        public bool Login(string user, string pass, bool isSavePass)
         {
             return true;
         }

@@ -46,12 +46,12 @@ namespace pelbenor
 
                     EditText UserText = Activity.FindViewById<EditText>(Resource.Id.editBoxAccount);
                     EditText PassText = Activity.FindViewById<EditText>(Resource.Id.editBoxPassword);
-                    CheckBox SevePass = Activity.FindViewById<CheckBox>(Resource.Id.CBSevePass);
+                    CheckBox SavePass = Activity.FindViewById<CheckBox>(Resource.Id.CBSevePass);
                     UserText.Text = UIKernel.UIEvent.ConfigUser;
 
                     btnLogin.Click += (object b, System.EventArgs e) =>
                     {
-                        bool bret = UIKernel.UIEvent.Login(UserText.Text, PassText.Text, SevePass.Checked);
+                        bool bret = UIKernel.UIEvent.Login(UserText.Text, PassText.Text, SavePass.Checked);
                         if (bret)
                         {
                             FragmentManager.BeginTransaction().Replace(Resource.Id.container, new HomePageFragment()).Commit();
