@@ -38,7 +38,7 @@ namespace UIBaseLib
 
         private static System.Collections.Generic.Dictionary<string, LotteryType> GetList()
         {
-            return LotteryBase.LotteryList.GetList(new LotteryType[] { 0, LotteryType.BJKL8, LotteryType.BJPK10, LotteryType.DLT, LotteryType.FC3D,
+            return LotteryBase.LotteryList.GetList(new LotteryType[] { LotteryType.CQSSC, LotteryType.BJKL8, LotteryType.BJPK10, LotteryType.DLT, LotteryType.FC3D,
                 LotteryType.JXSSC, LotteryType.PL3, LotteryType.PL5 });
         }
     }
