@@ -12,15 +12,15 @@ namespace AndroidUILib
     {
         public override void Write(string fileName, string key, string value)
         {
-            ISharedPreferencesEditor id = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.Private).Edit();
-            id.PutString(key, value);
-            id.Commit();
+            ISharedPreferencesEditor editor = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.Private).Edit();
+            editor.PutString(key, value);
+            editor.Commit();
         }
 
         public override string Read(string fileName, string key, string defValue)
         {
-            ISharedPreferences id = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.Private);
-            return id.GetString(key, defValue);
+            ISharedPreferences preferences = LoadActivity.Activity.GetSharedPreferences(fileName, FileCreationMode.Private);
+            return preferences.GetString(key, defValue);
         }
     }
 }

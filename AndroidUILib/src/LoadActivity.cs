@@ -17,9 +17,9 @@ namespace AndroidUILib
 
         public static Android.App.Activity MainActivity { get; set; }
 
-        public static void Load(Context plckageContext, Type type, ActivityFlags flags = ActivityFlags.None)
+        public static void Load(Context packageContext, Type type, ActivityFlags flags = ActivityFlags.None)
         {
-            plckageContext.StartActivity(new Intent(plckageContext, type).AddFlags(flags));
+            packageContext.StartActivity(new Intent(packageContext, type).AddFlags(flags));
         }
 
         public static void MsgBox(string title, string msg)

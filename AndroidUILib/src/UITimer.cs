@@ -7,13 +7,13 @@ namespace AndroidUILib
     public class UITimer : UIBaseLib.IUITimer
     {
         Timer timer;
-        public void SetTimer(Action Clockfun, int days, int perion)
+        public void SetTimer(Action Clockfun, int delay, int period)
         {
             Close();
 
             TimerTask ts = new MyTask(new PeriodHandler(Clockfun));
             timer = new Timer();
-            timer.Schedule(ts, days, perion);
+            timer.Schedule(ts, delay, period);
 
             return;
         }

@@ -19,7 +19,6 @@ namespace AndroidUILib
 
         public override string Get(string URL, string type)
         {
-            CookieContainer cookie = new CookieContainer();
             var request = WebRequest.Create(URL);
             request.Headers = header;
 
@@ -68,13 +67,13 @@ namespace AndroidUILib
         static string GetCookie(string CookieStr)
         {
             var str = "";
-            var arrfei = Regex.Split(CookieStr, ",(?=[^;,]*=)");
-            if (arrfei.Length > 0)
+            var cookies = Regex.Split(CookieStr, ",(?=[^;,]*=)");
+            if (cookies.Length > 0)
             {
-                foreach (var item in arrfei)
+                foreach (var item in cookies)
                 {
-                    var fei = item.Split(';');
-                    str += fei[0].Trim();
+                    var parts = item.Split(';');
+                    str += parts[0].Trim();
                     str += "; ";
                 }
                 str = str.Substring(0, str.Length - 2);

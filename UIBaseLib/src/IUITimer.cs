@@ -4,7 +4,7 @@ namespace UIBaseLib
 
     public interface IUITimer
     {
-        void SetTimer(Action Clockfun, int days, int perion);
+        void SetTimer(Action Clockfun, int delay, int period);
         void Close();
     }
 
