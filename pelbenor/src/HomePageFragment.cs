@@ -63,8 +63,8 @@ namespace pelbenor
                 int m30dp = LoadActivity.DpToPx(30);
                 int m2dp  = LoadActivity.DpToPx( 2);
 
-                LinearLayout.LayoutParams drawLayput = new LinearLayout.LayoutParams(m30dp, m30dp);
-                drawLayput.SetMargins(m2dp, 0, m2dp, 0);
+                LinearLayout.LayoutParams drawLayoutParams = new LinearLayout.LayoutParams(m30dp, m30dp);
+                drawLayoutParams.SetMargins(m2dp, 0, m2dp, 0);
 
                 TVs = new TextView[UIKernel.Info.DrawCount];
                 for(int i=0;i< UIKernel.Info.DrawCount;i++)
@@ -75,7 +75,7 @@ namespace pelbenor
                     tv.SetTextColor(new Color(255, 255, 255));
                     tv.Gravity = GravityFlags.Center;
                     TVs[i] = tv;
-                    drawNum.AddView(tv, drawLayput);
+                    drawNum.AddView(tv, drawLayoutParams);
                 }
 
                 TVPhase = Activity.FindViewById<TextView>(Resource.Id.TVPhase);

@@ -78,15 +78,15 @@ namespace pelbenor
             }
         }
 
-        void AddPayUrlBtn(TextView payUrl, string title, string url_)
+        void AddPayUrlBtn(TextView payUrl, string title, string url)
         {
             if (payUrl.Text != "") payUrl.Append("     ");
             SpannableString span = new SpannableString(title);
-            span.SetSpan(new URLSpan(url_), 0, span.Length(), SpanTypes.ExclusiveExclusive);
+            span.SetSpan(new URLSpan(url), 0, span.Length(), SpanTypes.ExclusiveExclusive);
             payUrl.Append(span);
         }
 
-        public void SetReaminTime(string time)
+        public void SetRemainTime(string time)
         {
             Activity.RunOnUiThread(()=>
             {

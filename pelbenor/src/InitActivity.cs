@@ -35,10 +35,10 @@ namespace pelbenor
         public override void OnWindowFocusChanged(bool hasFocus)
         {
             base.OnWindowFocusChanged(hasFocus);
-            if (!b)
+            if (!initPosted)
             {
                 new Handler().PostDelayed(Init, 200);
-                b= true;
+                initPosted = true;
             }
         }
 
@@ -52,7 +52,7 @@ namespace pelbenor
             activity.Finish();
         }
 
-        private bool b = false;
+        private bool initPosted = false;
     }
 
     public static class UILoad

@@ -58,7 +58,7 @@ namespace pelbenor
                 }  
             }
 
-            return base.OnKeyDown(keyCode, e); ;
+            return base.OnKeyDown(keyCode, e);
         }
         
         void Change(object obj)

@@ -56,7 +56,7 @@ namespace pelbenor
         {
             try
             {
-                payPage.SetReaminTime(time);
+                payPage.SetRemainTime(time);
             }
             catch (Exception e) { /* 跨线程操作无法捕获 */}
         }
