@@ -18,15 +18,13 @@ namespace LotteryBase
         static LotteryList()
         {
             List = new Dictionary<string, LotteryType>();
-            foreach (var item in Enum.GetValues(typeof(LotteryType)))
+            foreach (LotteryType type in Enum.GetValues(typeof(LotteryType)))
             {
-                var type = (LotteryType)item;
                 List.Add(GetDesc(type), type);
             }
             SeveAppList = new Dictionary<string, AppType>();
-            foreach (var item in Enum.GetValues(typeof(AppType)))
+            foreach (AppType type in Enum.GetValues(typeof(AppType)))
             {
-                var type = (AppType)item;
                 SeveAppList.Add(GetDesc(type), type);
             }
         }

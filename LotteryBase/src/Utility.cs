@@ -8,7 +8,7 @@ namespace LotteryBase
                 return 0;
             long result = 0;
             foreach (char c in str)
-                result += (int)c;
+                result += c;
             for(int i=0;i< str.Length;i+=2)
                 result-=str[i];
             for(int i=1;i< str.Length;i+=2)

@@ -15,16 +15,14 @@ namespace LotteryBase.Achieve
         static LotteryList()
         {
             List = new Dictionary<string, LotteryType>();
-            foreach (var itemEn in Enum.GetValues(typeof(LotteryType)))
+            foreach (LotteryType item in Enum.GetValues(typeof(LotteryType)))
             {
-                LotteryType item = (LotteryType)itemEn;
                 List.Add(GetDesc(item), item);
             }
 
             SeveAppList = new Dictionary<string, AppType>();
-            foreach (var itemEn in Enum.GetValues(typeof(AppType)))
+            foreach (AppType item in Enum.GetValues(typeof(AppType)))
             {
-                AppType item = (AppType)itemEn;
                 SeveAppList.Add(GetDesc(item), item);
             }
         }
